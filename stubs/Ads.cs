@@ -1,0 +1,25 @@
+// A plain stand-in for the ads: each call logs which ad was asked for; it shows no ad and grants
+// no reward.
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Api
+{
+	public enum AdPosition
+	{
+		TopLeft,
+		BottomRight
+	}
+}
+
+public class _ads_manager
+{
+	public static readonly _ads_manager Instance = new _ads_manager();
+
+	public void _show_admob_Banner(AdPosition position) { Console.WriteLine("ad: banner " + position); }
+	public void _show_admob_Banner_according_deviceSize(AdPosition position) { Console.WriteLine("ad: device-size banner " + position); }
+	public void _level_complete_ads() { Console.WriteLine("ad: level complete"); }
+	public void _level_pause_ads() { Console.WriteLine("ad: level pause"); }
+	public void _level_fail_ads() { Console.WriteLine("ad: level fail"); }
+	public void _show_rewarded_unity_admob(bool revive) { Console.WriteLine("ad: rewarded " + revive); }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class LoadingSplashTests
+{
+	[Fact]
+	public void BarClosesItsGapToFullEachFrame()
+	{
+		Engine.SceneBuilder = scene =>
+		{
+			Image bar = new GameObject("LoadingBar").AddComponent<Image>();
+			bar.fillAmount = 0;
+			new GameObject("LoadingSplash").AddComponent<loadingSplash>().LoadingBar = bar;
+		};
+		Application.LoadLevel(0);
+		Engine.Step();
+		Image loadingBar = GameObject.Find("LoadingBar").GetComponent<Image>();
+		float before = loadingBar.fillAmount;
+		Engine.Step();
+		Assert.Equal(before + (1 - before) * 0.75f / 60, loadingBar.fillAmount, 5);
+		Engine.Run(30);
+		Assert.InRange(loadingBar.fillAmount, 0.99f, 1f);
+	}
+}
