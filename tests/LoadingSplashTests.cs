@@ -9,12 +9,7 @@ public class LoadingSplashTests
 	[Fact]
 	public void BarClosesItsGapToFullEachFrame()
 	{
-		Engine.SceneBuilder = scene =>
-		{
-			Image bar = new GameObject("LoadingBar").AddComponent<Image>();
-			bar.fillAmount = 0;
-			new GameObject("LoadingSplash").AddComponent<loadingSplash>().LoadingBar = bar;
-		};
+		Engine.SceneBuilder = Program.Build;
 		Application.LoadLevel(0);
 		Engine.Step();
 		Image loadingBar = GameObject.Find("LoadingBar").GetComponent<Image>();
