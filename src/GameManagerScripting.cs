@@ -602,6 +602,7 @@ public class GameManagerScripting : MonoBehaviour
 	public void Revive()
 	{
 		isFail = false;
+		OneTimeRevive = true;
 		// The player comes back with half of full health. For example, THealth 100 gives CHealth
 		// 50.
 		PlayerScripting.instance.CHealth = PlayerScripting.instance.THealth / 2;
