@@ -113,7 +113,8 @@ public class GameManagerScripting : MonoBehaviour
 		PlayerName.text = PlayerPrefs.GetString("Name");
 		EnemyName.text = MainMenuScripting.EnemyName;
 		PlayerFlag.sprite = Flags[MainMenuScripting.Flagno];
-		// Update has not run yet here, so the enemy flag uses whatever RFlagV already holds.
+		// Update has not rolled RFlagV yet here, so the enemy flag's index is rolled now.
+		RFlagV = UnityEngine.Random.Range(0, 16);
 		EnemyFlag.sprite = Flags[RFlagV];
 		instance = this;
 		AudioListener.pause = !MainMenuScripting.Music;
