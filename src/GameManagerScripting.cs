@@ -370,6 +370,7 @@ public class GameManagerScripting : MonoBehaviour
 		{
 			Canvas.SetActive(true);
 			MissionPausePanel.SetActive(false);
+			CancelInvoke("Pause_ads");
 			Time.timeScale = 1;
 			_ads_manager.Instance._show_admob_Banner(AdPosition.TopLeft);
 

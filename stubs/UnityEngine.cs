@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static readonly List<MonoBehaviour> Behaviours = new List<MonoBehaviour>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
-		static readonly List<(double at, Action run)> waits = new List<(double, Action)>();
+		static readonly List<(double at, Action run, MonoBehaviour owner, string method)> waits = new List<(double, Action, MonoBehaviour, string)>();
 		static double now;
 		static bool building;
 		internal static int pendingLevel = -1;
@@ -82,9 +82,14 @@ namespace UnityEngine
 			target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, null);
 		}
 
-		internal static void Wait(double seconds, Action run)
+		internal static void Wait(double seconds, Action run, MonoBehaviour owner = null, string method = null)
 		{
-			waits.Add((now + seconds, run));
+			waits.Add((now + seconds, run, owner, method));
+		}
+
+		internal static void Cancel(MonoBehaviour owner, string method)
+		{
+			waits.RemoveAll(w => w.owner == owner && w.method == method);
 		}
 
 		internal static void Resume(IEnumerator routine)
@@ -263,7 +268,13 @@ namespace UnityEngine
 		// Calls the method by name once the given seconds of scaled time have passed.
 		public void Invoke(string methodName, float time)
 		{
-			Engine.Wait(time, () => Engine.Call(this, methodName));
+			Engine.Wait(time, () => Engine.Call(this, methodName), this, methodName);
+		}
+
+		// Drops every Invoke of the method by name that has not run yet.
+		public void CancelInvoke(string methodName)
+		{
+			Engine.Cancel(this, methodName);
 		}
 
 		public void StartCoroutine(IEnumerator routine)
