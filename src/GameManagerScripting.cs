@@ -12,9 +12,6 @@ public class GameManagerScripting : MonoBehaviour
 	public static bool isFight;
 	public static bool isNext;
 	public static bool OneTimeRevive;
-	float Rno;
-	float Rno2;
-	float RFlagno;
 	public int Rvalue;
 	public int Rvalue2;
 	public int RFlagV;
@@ -141,18 +138,15 @@ public class GameManagerScripting : MonoBehaviour
 		FailCam = GameObject.FindGameObjectWithTag("FailCam");
 		// Integer Random.Range excludes the upper bound, so this gives a flag index from 0 to 15.
 		// The value is rerolled every frame.
-		RFlagno = UnityEngine.Random.Range(0, 16);
-		RFlagV = (int)RFlagno;
+		RFlagV = UnityEngine.Random.Range(0, 16);
 
 
 		// The special and taunt index runs from 0 to 4.
-		Rno = UnityEngine.Random.Range(0, 5);
-		Rvalue = (int)Rno;
+		Rvalue = UnityEngine.Random.Range(0, 5);
 
 		// This runs from 0 to 5. It picks the next enemy's name index on "Next" and the player's
 		// special number.
-		Rno2 = UnityEngine.Random.Range(0, 6);
-		Rvalue2 = (int)Rno2;
+		Rvalue2 = UnityEngine.Random.Range(0, 6);
 
 		// The special button shows only when stamina is exactly full.
 		if (PStaminaSlider.fillAmount == 1)
