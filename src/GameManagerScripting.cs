@@ -296,31 +296,31 @@ public class GameManagerScripting : MonoBehaviour
 
 	IEnumerator AddingScoreLevel()
 	{
-		int temp = 0;
+		int shownCoins = 0;
 		int TotalScore = MainMenuScripting.currentCoins;
 		// The counter steps by 5 under 200 coins and by 10 otherwise. For 120 coins it shows 5,
 		// 10, …, 125, then stops because 125 > 120 and snaps back to 120. With 0 coins it shows 5
 		// once before snapping to 0.
-		while (temp <= TotalScore)
+		while (shownCoins <= TotalScore)
 		{
 			if (TotalScore < 200)
 			{
-				temp = temp + 5;
+				shownCoins = shownCoins + 5;
 				CoinSound.GetComponent<AudioSource>().Play();
 			}
 			else
 			{
-				temp = temp + 10;
+				shownCoins = shownCoins + 10;
 				CoinSound.GetComponent<AudioSource>().Play();
 			}
-			RewardText.text = temp.ToString();
+			RewardText.text = shownCoins.ToString();
 			yield return new WaitForSeconds(0.05f);
 		}
-		if (temp >= TotalScore)
+		if (shownCoins >= TotalScore)
 		{
-			temp = TotalScore;
+			shownCoins = TotalScore;
 			CoinSound.GetComponent<AudioSource>().Stop();
-			RewardText.text = temp.ToString();
+			RewardText.text = shownCoins.ToString();
 		}
 	}
 
@@ -393,142 +393,142 @@ public class GameManagerScripting : MonoBehaviour
 				// gives currentlevel 5, coins from CoinReward[4] and enemy stats 0.7, 0.6 and
 				// 0.45.
 				MainMenuScripting.currentlevel = MainMenuScripting.currentlevel + 1;
-				int tem = MainMenuScripting.currentlevel;
+				int level = MainMenuScripting.currentlevel;
 				MainMenuScripting.currentCoins = MainMenuScripting.instance.CoinReward[MainMenuScripting.currentlevel - 1];
-				if (tem == 0)
+				if (level == 0)
 				{
 				MainMenuScripting.currentEStamina = 0.4f;
 				MainMenuScripting.currentEDefense = 0.3f;
 				MainMenuScripting.currentEPower = 0.4f;
 				PlayerPrefs.SetFloat("LevelValue", 0.036f);
 				}
-				else if (tem == 1)
+				else if (level == 1)
 				{
 				MainMenuScripting.currentEStamina = 0.5f;
 				MainMenuScripting.currentEDefense = 0.5f;
 				MainMenuScripting.currentEPower = 0.45f;
 				PlayerPrefs.SetFloat("LevelValue", 0.036f);
 				}
-				else if (tem == 2)
+				else if (level == 2)
 				{
 				MainMenuScripting.currentEStamina = 0.6f;
 				MainMenuScripting.currentEDefense = 0.5f;
 				MainMenuScripting.currentEPower = 0.45f;
 				PlayerPrefs.SetFloat("LevelValue", 0.1f);
 				}
-				else if (tem == 3)
+				else if (level == 3)
 				{
 				MainMenuScripting.currentEStamina = 0.5f;
 				MainMenuScripting.currentEDefense = 0.7f;
 				MainMenuScripting.currentEPower = 0.45f;
 				PlayerPrefs.SetFloat("LevelValue", 0.15f);
 				}
-				else if (tem == 4)
+				else if (level == 4)
 				{
 				MainMenuScripting.currentEStamina = 0.6f;
 				MainMenuScripting.currentEDefense = 0.4f;
 				MainMenuScripting.currentEPower = 0.65f;
 				PlayerPrefs.SetFloat("LevelValue", 0.2f);
 				}
-				else if (tem == 5)
+				else if (level == 5)
 				{
 				MainMenuScripting.currentEStamina = 0.7f;
 				MainMenuScripting.currentEDefense = 0.6f;
 				MainMenuScripting.currentEPower = 0.45f;
 				PlayerPrefs.SetFloat("LevelValue", 0.25f);
 				}
-				else if (tem == 6)
+				else if (level == 6)
 				{
 				MainMenuScripting.currentEStamina = 0.65f;
 				MainMenuScripting.currentEDefense = 0.48f;
 				MainMenuScripting.currentEPower = 0.68f;
 				PlayerPrefs.SetFloat("LevelValue", 0.3f);
 				}
-				else if (tem == 7)
+				else if (level == 7)
 				{
 				MainMenuScripting.currentEStamina = 0.54f;
 				MainMenuScripting.currentEDefense = 0.66f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.35f);
 				}
-				else if (tem == 8)
+				else if (level == 8)
 				{
 				MainMenuScripting.currentEStamina = 0.75f;
 				MainMenuScripting.currentEDefense = 0.46f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.41f);
 				}
-				else if (tem == 9)
+				else if (level == 9)
 				{
 				MainMenuScripting.currentEStamina = 0.85f;
 				MainMenuScripting.currentEDefense = 0.65f;
 				MainMenuScripting.currentEPower = 0.65f;
 				PlayerPrefs.SetFloat("LevelValue", 0.46f);
 				}
-				else if (tem == 10)
+				else if (level == 10)
 				{
 				MainMenuScripting.currentEStamina = 0.75f;
 				MainMenuScripting.currentEDefense = 0.75f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.51f);
 				}
-				else if (tem == 11)
+				else if (level == 11)
 				{
 				MainMenuScripting.currentEStamina = 0.5f;
 				MainMenuScripting.currentEDefense = 0.85f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.56f);
 				}
-				else if (tem == 12)
+				else if (level == 12)
 				{
 				MainMenuScripting.currentEStamina = 0.85f;
 				MainMenuScripting.currentEDefense = 0.6f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.61f);
 				}
-				else if (tem == 13)
+				else if (level == 13)
 				{
 				MainMenuScripting.currentEStamina = 0.55f;
 				MainMenuScripting.currentEDefense = 0.69f;
 				MainMenuScripting.currentEPower = 0.45f;
 				PlayerPrefs.SetFloat("LevelValue", 0.67f);
 				}
-				else if (tem == 14)
+				else if (level == 14)
 				{
 				MainMenuScripting.currentEStamina = 0.75f;
 				MainMenuScripting.currentEDefense = 0.85f;
 				MainMenuScripting.currentEPower = 0.75f;
 				PlayerPrefs.SetFloat("LevelValue", 0.72f);
 				}
-				else if (tem == 15)
+				else if (level == 15)
 				{
 				MainMenuScripting.currentEStamina = 0.85f;
 				MainMenuScripting.currentEDefense = 0.58f;
 				MainMenuScripting.currentEPower = 0.85f;
 				PlayerPrefs.SetFloat("LevelValue", 0.77f);
 				}
-				else if (tem == 16)
+				else if (level == 16)
 				{
 				MainMenuScripting.currentEStamina = 0.75f;
 				MainMenuScripting.currentEDefense = 0.85f;
 				MainMenuScripting.currentEPower = 0.65f;
 				PlayerPrefs.SetFloat("LevelValue", 0.835f);
 				}
-				else if (tem == 17)
+				else if (level == 17)
 				{
 				MainMenuScripting.currentEStamina = 0.85f;
 				MainMenuScripting.currentEDefense = 0.85f;
 				MainMenuScripting.currentEPower = 0.85f;
 				PlayerPrefs.SetFloat("LevelValue", 0.88f);
 				}
-				else if (tem == 18)
+				else if (level == 18)
 				{
 				MainMenuScripting.currentEStamina = 0.9f;
 				MainMenuScripting.currentEDefense = 0.9f;
 				MainMenuScripting.currentEPower = 0.9f;
 				PlayerPrefs.SetFloat("LevelValue", 0.94f);
 				}
-				else if (tem == 19)
+				else if (level == 19)
 				{
 				// Level 19 sets no LevelValue, so the previously stored one stays.
 				MainMenuScripting.currentEStamina = 1f;
